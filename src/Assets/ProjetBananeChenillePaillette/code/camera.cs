@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class camera : MonoBehaviour {
+
+    public GameObject aSuivre;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        Vector3 cible;
+        Vector3 cheaber = aSuivre.transform.position;
+        cible = new Vector3(cheaber.x, aSuivre.transform.position.y, aSuivre.transform.position.z);
+        transform.position = Vector3.Lerp(transform.position, cible, Time.deltaTime * 1.5f);
+    }
+}
