@@ -34,7 +34,7 @@ public class Globals : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (!timeOffRoad() && !timeBittenRoad()){
+		if (!timeOffRoad() && !timeBittenRoad() && !contreSens()){
 			mood = true;
 		}else{
 			mood = false;

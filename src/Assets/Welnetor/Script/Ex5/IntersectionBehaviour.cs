@@ -71,6 +71,8 @@ public class IntersectionBehaviour : MonoBehaviour {
 				}
 				++i;
 			} while (!r && i < exit_roads.Length);
+			if (!r)
+				Globals.nbFautes++;
 			isactivated = false;
 		}
 	}

@@ -63,6 +63,8 @@ public class SortieBehaviour : MonoBehaviour {
 				}
 				++i;
 			} while (!r && i < exit_roads.Length);
+			if (!r)
+				Globals.nbFautes++;
 			isactivated = false;
 		}
 	}
