@@ -37,21 +37,26 @@ class SimulateurVelo
     static void Piloter(Socket jeu)
     {
         byte[] msg = new byte[TAILLE];
+        float x = 0, y = 0, z = 0, h = 0;
+
+        // Met le vélo à la position et au cap du message reçu
+        void Placer(string quoi)
+        {
+            x = Valeur(msg, 8); y = Valeur(msg, 12); z = Valeur(msg, 16); h = Valeur(msg, 20);
+            Console.WriteLine(quoi + " en (" + x + ", " + y + ", " + z + "), cap " + h);
+        }
+
         try
         {
             Lire(jeu, msg);
-            float x = Valeur(msg, 8), y = Valeur(msg, 12), z = Valeur(msg, 16), h = Valeur(msg, 20);
-            Console.WriteLine("Velo declare en (" + x + ", " + y + ", " + z + "), cap " + h);
+            Placer("Velo declare");
             while (true)
             {
                 while (jeu.Available >= TAILLE)
                 {
                     Lire(jeu, msg);
                     if (BitConverter.ToInt32(msg, 56) == 999)
-                    {
-                        x = Valeur(msg, 8); y = Valeur(msg, 12); z = Valeur(msg, 16); h = Valeur(msg, 20);
-                        Console.WriteLine("Reset en (" + x + ", " + y + ", " + z + "), cap " + h);
-                    }
+                        Placer("Reset");
                 }
 
                 // le guidon tourné à gauche fait baisser le cap ; cap 0 vers +z, cap 90 vers +x
