@@ -11,9 +11,7 @@ public class camera : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Vector3 cible;
-        Vector3 cheaber = aSuivre.transform.position;
-        cible = new Vector3(cheaber.x, aSuivre.transform.position.y, aSuivre.transform.position.z);
+        Vector3 cible = aSuivre.transform.position;
         transform.position = Vector3.Lerp(transform.position, cible, Time.deltaTime * 1.5f);
     }
 }
