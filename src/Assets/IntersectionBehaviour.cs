@@ -63,11 +63,9 @@ public class IntersectionBehaviour : MonoBehaviour {
 		if (!this.iscollided && isactivated && exit_roads != null) {
 			bool r = false;
 			Int32 i = 0;
-			Int32 r_road = -1;
 			do {
 				if (Globals.currently_road == exit_roads [i]) {
 					r = true;
-					r_road = exit_roads [i];
 				}
 				++i;
 			} while (!r && i < exit_roads.Length);
