@@ -77,7 +77,7 @@ public partial class Reseau : MonoBehaviour
         {
             ValeursInitiales();
 
-            mySocket.Send(msgMDV, 0, sizeof(MSG_DECLARATION), 0);
+            mySocket.Send(msgMDV, 0, sizeof(MSG_DECLARATION), SocketFlags.None);
 
             AfficherMessage();
         }

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using System;
+using System.Net.Sockets;
 
 using System.Runtime.InteropServices;
 
@@ -25,12 +26,12 @@ public partial class Reseau
                 pMsgReset->longueur = taille;
                 pMsgReset->commandeUnity = 999;
                 Marshal.Copy((IntPtr)pMsgReset, msgMDV, 0, taille);
-                mySocket.Send(msgMDV, 0, taille, 0);
+                mySocket.Send(msgMDV, 0, taille, SocketFlags.None);
             }
 
             while (mySocket.Available >= taille)
             {
-                tailleRecue = mySocket.Receive(msgMDV, 0, taille, 0);
+                tailleRecue = mySocket.Receive(msgMDV, 0, taille, SocketFlags.None);
                 Marshal.Copy(msgMDV, 0, (IntPtr)pMsg, taille);
 
                 velo.pos = new Vector3(pMsg->x, pMsg->y, pMsg->z);
