@@ -99,6 +99,6 @@ public class GUIManager : MonoBehaviour {
 		GUI.Label(new Rect(10,10,100,30), "Nombre fautes " + Globals.nbFautes, myStyle);
 		GUI.Label(new Rect(10,40,100,30), "ZigZag " + Globals.scoreRoute, myStyle);
 		GUI.DrawTexture(new Rect(10,60,35,35), star);
-		GUI.Label(new Rect(50,70,100,30), string.Empty + Globals.score, myStyle);
+		GUI.Label(new Rect(50,70,100,30), "" + Globals.score, myStyle);
 	}
 }
