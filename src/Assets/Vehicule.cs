@@ -37,8 +37,6 @@ public class Vehicule : MonoBehaviour {
 					transform.Translate (move);
 				}
 
-				move = new Vector3(Mathf.Abs(move.x), Mathf.Abs(move.y), Mathf.Abs(move.z));
-
 				Vector3 distance = transform.position-cible;
 				if(Mathf.Abs(distance.x)<vitesse && Mathf.Abs(distance.y)<vitesse && Mathf.Abs(distance.z)<vitesse){
 					avance = false;
