@@ -104,7 +104,7 @@ public class Globals : MonoBehaviour {
 			Reseau.ETAT_VELO* valeurs = velo.GetComponent<Reseau>().Valeurs ();
 			
 			if (!type_road.Equals ("Route - Virage") && !type_road.Equals("Route - Rond Point")) {
-				float t = Mathf.Abs ((*valeurs).cap - direction_road);
+				float t = Mathf.Abs (valeurs->cap - direction_road);
 				if (t >= 90 && t <= 270) {
 					if(!deja_contre_sens){
 						nbFautes++;
