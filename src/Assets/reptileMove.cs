@@ -49,7 +49,6 @@ public class reptileMove : MonoBehaviour {
 						cacaEtoile();
 						newTrajectoir ();
 					} else {
-						moveLocal = ajout * vitesse * Time.deltaTime;
 						if (moveLocal.magnitude > 0) {
 							transform.Translate (moveLocal);
 						}
